@@ -51,7 +51,7 @@ public static class Scenes
 
 	static void Menu()
 	{
-		Obj("Menu");
+		Obj("Menu").AddComponent<global::Menu>();
 		Obj("ButtonPlay").AddComponent<SceneSwaper>();
 
 		var popup = Obj("PopupShop", null, false);

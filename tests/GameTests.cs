@@ -33,7 +33,6 @@ public class GameTests : PlayerTest
 	[InlineData(6, false, 200)]
 	[InlineData(15, false, 300)]
 	[InlineData(16, false, 400)]
-	[InlineData(1, true, 300)]
 	[InlineData(10, true, 570)]
 	[InlineData(11, true, 0)]
 	public void WinPaysByLevelAndMode(int level, bool hard, int coins)

@@ -72,4 +72,44 @@ public class MenuTests : PlayerTest
 		Assert.True(Obj("Bow1").activeInHierarchy);
 		Assert.False(Obj("Bow0").activeInHierarchy);
 	}
+
+	[Fact]
+	public void PlayOnAFreshStartOpensLevelOne()
+	{
+		Open("Menu");
+		Assert.Contains("Mission: Knock off 1 bottle", Do("click ButtonPlay NextScene", "wait 0.1"));
+		Assert.True(Obj("People0").activeSelf);
+		Assert.False(Obj("People1").activeSelf);
+	}
+
+	[Fact]
+	public void HardModeChosenInTheMenuSetsTheArrowBudgetAndTheReward()
+	{
+		Open("Menu");
+		Assert.Contains("Arrows: ARROWS: 0/2", Do("click Menu ButtonHard true", "click ButtonPlay NextScene", "wait 0.1"));
+		Do("key W");
+		Assert.Equal(300, PlayerPrefs.GetInt("YourMoney"));
+	}
+
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void SoundSettingReachesTheGame(bool on)
+	{
+		Open("Menu");
+		Do("click Menu ButtonSound " + on, "click ButtonPlay NextScene");
+		Assert.Equal(on, Obj("Camera1").GetComponent<AudioListener>().enabled);
+	}
+
+	[Fact]
+	public void NextLevelAdvancesUpToTheLastLevel()
+	{
+		Open("Menu");
+		Do("click ButtonPlay NextScene", "wait 0.1", "key W");
+		Assert.Contains("Mission: Knock off 2 bottles", Do("click CanvasGame ButtonNextLevel", "wait 0.1"));
+
+		PlayerPrefs.SetInt("levelCurrent", 21);
+		Do("key W", "click CanvasGame ButtonNextLevel");
+		Assert.Equal(21, PlayerPrefs.GetInt("levelCurrent"));
+	}
 }
