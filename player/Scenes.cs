@@ -124,5 +124,6 @@ public static class Scenes
 		gs.Point.AddComponent<Destroyer>().IsUnscaledTimer = true;
 		gs.ShootPrefab = Prefab("arrow");
 		gs.ShootPrefab.transform.position = new Vector3(0, 1.5f, 0);
+		gs.ShootPrefab.AddComponent<Arrow>().ParticleBottle = Prefab("ParticleBottle");
 	}
 }

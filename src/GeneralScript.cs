@@ -107,6 +107,8 @@ public class GeneralScript : MonoBehaviour {
 		Debug.Log("COUNT" + count);
 		SkyThis = RenderSettings.skybox;
 		BowAnim.speed = 0;
+		if (WindHave)
+			WindSpeedForText = WindSpeed = Random.Range(WindSpeedMin, WindSpeedMax);
 	}
 
 	public GameObject[] bottles;
@@ -370,6 +372,19 @@ public class GeneralScript : MonoBehaviour {
 	{
 		GameObject.Find("CanvasGame").GetComponent<GameManager>().Win();
 		NoLose = true;
+	}
+
+	/// <summary>
+	/// What the touch control calls on release: counts the arrow, shoots it and follows it with
+	/// the arrow camera.
+	/// </summary>
+	public void Shoot()
+	{
+		countArrows++;
+		Instantiate(ShootPrefab);
+		Camera1.SetActive(false);
+		Camera2.SetActive(true);
+		isCameraArrow = true;
 	}
 
 	public int countArrow;

@@ -5,15 +5,6 @@ using Xunit;
 
 public class GameTests : PlayerTest
 {
-	/// <summary>From the Menu, Play opens the Game at the saved level and mode.</summary>
-	static string Play(int level, bool hard = false)
-	{
-		PlayerPrefs.SetInt("levelCurrent", level);
-		PlayerPrefs.SetInt("isHard", hard ? 1 : 0);
-		Open("Menu");
-		return Do("click ButtonPlay NextScene", "wait 0.1");
-	}
-
 	[Fact]
 	public void KeyWWinsWithCoinsStarsAndTimeStopped()
 	{

@@ -28,6 +28,15 @@ public abstract class PlayerTest
 		Engine.Load(Engine.Scenes.FindIndex(s => s.name == scene));
 	}
 
+	/// <summary>From the Menu, Play opens the Game at the saved level and mode.</summary>
+	protected static string Play(int level, bool hard = false)
+	{
+		PlayerPrefs.SetInt("levelCurrent", level);
+		PlayerPrefs.SetInt("isHard", hard ? 1 : 0);
+		Open("Menu");
+		return Do("click ButtonPlay NextScene", "wait 0.1");
+	}
+
 	protected static GameObject Obj(string name)
 	{
 		return Engine.Objects.First(o => o.name == name);
