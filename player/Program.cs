@@ -67,14 +67,14 @@ public static class Program
 	{
 		var target = Engine.Objects.FirstOrDefault(o => o.name == name);
 		if (target == null) return "no object named " + name;
-		var owner = new object[] { target }.Concat(target.GetComponents<Component>())
-			.FirstOrDefault(o => o.GetType().GetMethod(method) != null);
-		if (owner == null) return "no method " + method + " on " + name;
-		var m = owner.GetType().GetMethod(method);
-		var parameters = m.GetParameters();
+		int count = arg == null ? 0 : 1;
+		var (owner, m) = new object[] { target }.Concat(target.GetComponents<Component>())
+			.SelectMany(o => o.GetType().GetMethods().Where(x => x.Name == method && x.GetParameters().Length == count).Select(x => (o, x)))
+			.FirstOrDefault();
+		if (m == null) return "no method " + method + " with " + count + " argument(s) on " + name;
 		try
 		{
-			var args = parameters.Length == 0 ? null : new[] { Convert.ChangeType(arg, parameters[0].ParameterType, CultureInfo.InvariantCulture) };
+			var args = count == 0 ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
 			m.Invoke(owner, args);
 		}
 		catch (Exception e)

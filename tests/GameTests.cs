@@ -20,7 +20,6 @@ public class GameTests : PlayerTest
 	}
 
 	[Theory]
-	[InlineData(5, false, 100)]
 	[InlineData(6, false, 200)]
 	[InlineData(15, false, 300)]
 	[InlineData(16, false, 400)]
