@@ -254,7 +254,7 @@ namespace UnityEngine
 			Current = index;
 			pending = -1;
 			Scenes[index].build();
-			while (Run("Awake", b => !b.awoken, b => b.awoken = true)) { }
+			Wake();
 		}
 
 		public static void Frame(float seconds, KeyCode key = KeyCode.None)
@@ -263,7 +263,7 @@ namespace UnityEngine
 			Time.deltaTime = seconds * Time.timeScale;
 			Input.down = key;
 			do
-				while (Run("Awake", b => !b.awoken, b => b.awoken = true)) { }
+				Wake();
 			while (Run("Start", b => !b.started, b => b.started = true));
 			Run("Update", b => b.started, b => { });
 			Input.down = KeyCode.None;
@@ -276,6 +276,12 @@ namespace UnityEngine
 			foreach (var (self, other) in new[] { (a, b), (b, a) })
 				foreach (var s in self.components.OfType<MonoBehaviour>().ToList())
 					Call(s, "OnCollisionEnter", new Collision { gameObject = other });
+		}
+
+		/// <summary>Awake on every active script that has not woken, and on those that it activates.</summary>
+		static void Wake()
+		{
+			while (Run("Awake", b => !b.awoken, b => b.awoken = true)) { }
 		}
 
 		static bool Run(string method, Func<MonoBehaviour, bool> due, Action<MonoBehaviour> mark)
