@@ -6,10 +6,11 @@ public class LookAtCamera : MonoBehaviour {
 
 	/// <summary>
 	/// Re-finds the arrow every frame by clone name; it follows whichever "arrow(Clone)" Find
-	/// returns.
+	/// returns, and holds still while there is none.
 	/// </summary>
 	void Update () {
 		Target = GameObject.Find ("arrow(Clone)");
-		transform.LookAt (Target.transform);
+		if (Target != null)
+			transform.LookAt (Target.transform);
 	}
 }
