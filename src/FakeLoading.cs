@@ -9,7 +9,7 @@ public class FakeLoading : MonoBehaviour {
 	private float percent;
 	private float time;
 	private float speed;
-	private float fs;
+	private float speedTimer;
 	
 	void Awake()
 	{
@@ -20,11 +20,11 @@ public class FakeLoading : MonoBehaviour {
 		
 		// Every random interval of roughly 0.7 to 4 s the fill speed is re-rolled between 0.1x and
 		// 3x, so progress moves unevenly.
-		fs+= Time.deltaTime * Random.Range(0.25f,1.5f);
-		if (fs>1)
+		speedTimer+= Time.deltaTime * Random.Range(0.25f,1.5f);
+		if (speedTimer>1)
 		{
 			speed = Random.Range(0.1f,3f);
-			fs = 0;
+			speedTimer = 0;
 		}
 		
 		time += Time.deltaTime * speed;

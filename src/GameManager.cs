@@ -43,7 +43,7 @@ public class GameManager : MonoBehaviour {
 		levelCurrent = PlayerPrefs.GetInt("levelCurrent", 1);
 	}
 	
-	GameObject pointy;
+	GameObject pointPopup;
 
 	
 	public void OpenGameURL(string sURL) 
@@ -118,8 +118,8 @@ public class GameManager : MonoBehaviour {
 	{
 		if (pauseOn)
 		{
-			pointy = GameObject.Find("PointC(Clone)");
-			Destroy(pointy);
+			pointPopup = GameObject.Find("PointC(Clone)");
+			Destroy(pointPopup);
 
 			Time.timeScale = 0;
 			PopupPause.SetActive(true);
@@ -150,8 +150,8 @@ public class GameManager : MonoBehaviour {
 		
 		PlayerPrefs.SetInt("levelStars"+PlayerPrefs.GetInt("levelCurrent").ToString(),countStars);
 
-		pointy = GameObject.Find("PointC(Clone)");
-		Destroy(pointy);
+		pointPopup = GameObject.Find("PointC(Clone)");
+		Destroy(pointPopup);
 		
 		PopupGame.SetActive(false);
 
@@ -210,8 +210,8 @@ public class GameManager : MonoBehaviour {
 		PopupLose.SetActive(true);
 		PopupGame.SetActive(false);
 		
-		pointy = GameObject.Find("PointC(Clone)");
-		Destroy(pointy);
+		pointPopup = GameObject.Find("PointC(Clone)");
+		Destroy(pointPopup);
 	}
 	
 	/// <summary>

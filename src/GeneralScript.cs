@@ -97,14 +97,14 @@ public class GeneralScript : MonoBehaviour {
 
 
 		Money = PlayerPrefs.GetInt ("YourMoney");
-		count = PlayerPrefs.GetInt("selectedBow");
+		selectedBow = PlayerPrefs.GetInt("selectedBow");
 		foreach(var i in bows)
 		{
 			i.SetActive(false);
 		}
-		bows[count].SetActive(true);
-		BowAnim = BowAnimM[count];
-		Debug.Log("COUNT" + count);
+		bows[selectedBow].SetActive(true);
+		BowAnim = BowAnimM[selectedBow];
+		Debug.Log("COUNT" + selectedBow);
 		SkyThis = RenderSettings.skybox;
 		BowAnim.speed = 0;
 		if (WindHave)
@@ -391,11 +391,11 @@ public class GeneralScript : MonoBehaviour {
 	int id;
 	public int currentBottles;
 
-	int count;
+	int selectedBow;
 
 	public bool isRotate;
 
-	private float susla;
+	private float skyRotation;
 
 	public int Money;
 
@@ -653,8 +653,8 @@ public class GeneralScript : MonoBehaviour {
 
 		// Sky rotation accumulates at 100 degrees per second per unit of WindSpeed; WindSpeed 0
 		// stops it.
-		susla+=(Time.deltaTime * (WindSpeed*100));
-		SkyThis.SetFloat("_Rotation", susla);
+		skyRotation+=(Time.deltaTime * (WindSpeed*100));
+		SkyThis.SetFloat("_Rotation", skyRotation);
 
 	
 

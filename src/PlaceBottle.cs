@@ -3,16 +3,16 @@ using UnityEngine;
 public class PlaceBottle : MonoBehaviour {
 	public GameManager gm;
 	int id;
-	GameObject g;
+	GameObject bottle;
 	public GameObject target;
 	// Use this for initialization
 	void Start () {
 		// The saved "Bottle" index must be within gm.Bottles; default 0 is the first bottle.
 		id =PlayerPrefs.GetInt ("Bottle", 0);
 		gm = GameObject.Find("CanvasGame").GetComponent<GameManager> ();
-		g = Instantiate(gm.Bottles[id], transform.position, gameObject.transform.rotation) as GameObject;	
+		bottle = Instantiate(gm.Bottles[id], transform.position, gameObject.transform.rotation) as GameObject;	
 		// Parenting makes the bottle move with its spawn point.
-		g.transform.parent = transform;
+		bottle.transform.parent = transform;
 	}
 
 
