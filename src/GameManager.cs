@@ -142,9 +142,7 @@ public class GameManager : MonoBehaviour {
 		GeneralScript.Instance.isWin = true;
 		
 		GBNHZshow.Instance.Show("win");
-		GameObject g = GameObject.Find ("LANRIDORFlurry");
-		LANRIDORFlurry fl = g.GetComponent<LANRIDORFlurry>();
-		fl.pSetEventStr ("User Win");
+		GameObject.Find ("LANRIDORFlurry").GetComponent<LANRIDORFlurry>().pSetEventStr ("User Win");
 
 		int countStars = 3;
 		
@@ -201,9 +199,7 @@ public class GameManager : MonoBehaviour {
 	public GameObject btnPlay;
 	public void Lose()
 	{
-		GameObject g = GameObject.Find ("LANRIDORFlurry");
-		LANRIDORFlurry fl = g.GetComponent<LANRIDORFlurry>();
-		fl.pSetEventStr ("User Lose");
+		GameObject.Find ("LANRIDORFlurry").GetComponent<LANRIDORFlurry>().pSetEventStr ("User Lose");
 		GBNHZshow.Instance.Show("lose");
 		
 		Time.timeScale = 0;
@@ -229,7 +225,7 @@ public class GameManager : MonoBehaviour {
 	{
 		// Resets timeScale here because the previous scene may have left it at 0.
 		Time.timeScale = 1;
-		CameraAudioListener.enabled = PlayerPrefs.GetInt ("sound") == 1 ? true : false;
+		CameraAudioListener.enabled = PlayerPrefs.GetInt ("sound") == 1;
 	}
 
 }

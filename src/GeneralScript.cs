@@ -448,7 +448,7 @@ public class GeneralScript : MonoBehaviour {
 				HitThisSheet = false;
 				pointsTimer = 0.5f;
 				Points.text = currentBottle.ToString();
-				GameObject g = Instantiate (Point);
+				Instantiate (Point);
 
 
 				// The camera is switched back from the arrow view only when no person was hit, so

@@ -10,7 +10,7 @@ public class PlaceBottle : MonoBehaviour {
 		// The saved "Bottle" index must be within gm.Bottles; default 0 is the first bottle.
 		id =PlayerPrefs.GetInt ("Bottle", 0);
 		gm = GameObject.Find("CanvasGame").GetComponent<GameManager> ();
-		bottle = Instantiate(gm.Bottles[id], transform.position, gameObject.transform.rotation) as GameObject;	
+		bottle = Instantiate(gm.Bottles[id], transform.position, transform.rotation);	
 		// Parenting makes the bottle move with its spawn point.
 		bottle.transform.parent = transform;
 	}

@@ -62,7 +62,7 @@ public class Shop : MonoBehaviour {
 		{
 
 
-			boughtBows[i] = PlayerPrefs.GetInt("boughtBows" + i) == 0 ? false : true;
+			boughtBows[i] = PlayerPrefs.GetInt("boughtBows" + i) != 0;
 			if (i == 0 )
 				boughtBows[i] = true;
 		}
